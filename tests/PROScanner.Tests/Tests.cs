@@ -10,17 +10,17 @@ namespace PROScanner.Tests
     public class UpdateTests
     {
         // The sample that stubs/UpdateServer serves, copied beside the tests.
-        static UpdateData Sample() => UpdateCheck.Load("UpdateData.xml");
+        static UpdateData Sample() => UpdateCheck.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "UpdateData.xml"));
 
         [Fact]
         public void DocumentReadsEveryValueIntoItsPlace()
         {
             UpdateData data = Sample();
 
-            Assert.Equal(2, data.Revision.Count);
-            Revision r = data.Revision[1];
-            Assert.Equal("3 2.0.1 ProV3_rev3_fw_2.0.1.bin 9e107d9d372bb6826bd81d3542a419d6 3.0.0 ProV3_rev3_sw_3.0.0.zip e4d909c290d0fb1ca068ffaddf22cbd0",
-                string.Join(" ", r.RevisionVersion, r.Firmware.Version, r.Firmware.File, r.Firmware.MD5, r.Software.Version, r.Software.File, r.Software.MD5));
+            Assert.Equal(new[] {
+                "2 1.4.0 ProV3_rev2_fw_1.4.0.bin 5d41402abc4b2a76b9719d911017c592 2.1.0 ProV3_rev2_sw_2.1.0.zip 7d793037a0760186574b0282f2f435e7",
+                "3 2.0.1 ProV3_rev3_fw_2.0.1.bin 9e107d9d372bb6826bd81d3542a419d6 3.0.0 ProV3_rev3_sw_3.0.0.zip e4d909c290d0fb1ca068ffaddf22cbd0" },
+                data.Revision.ConvertAll(r => string.Join(" ", r.RevisionVersion, r.Firmware.Version, r.Firmware.File, r.Firmware.MD5, r.Software.Version, r.Software.File, r.Software.MD5)));
         }
 
         [Fact]
