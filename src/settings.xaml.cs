@@ -39,17 +39,15 @@ namespace PROScanner
         /// </summary>
         public Settings()
         {
-            System.Windows.ResourceDictionary res = new System.Windows.ResourceDictionary()
+            this.Resources.MergedDictionaries.Add(new System.Windows.ResourceDictionary()
             {
                 Source = new Uri(PROScanner.Properties.Settings.Default.Theme, UriKind.Absolute)
-            };
-            this.Resources.MergedDictionaries.Add(res);
+            });
 
-            System.Windows.ResourceDictionary col = new System.Windows.ResourceDictionary()
+            this.Resources.MergedDictionaries.Add(new System.Windows.ResourceDictionary()
             {
                 Source = new Uri(PROScanner.Properties.Settings.Default.Colors, UriKind.Absolute)
-            };
-            this.Resources.MergedDictionaries.Add(col);
+            });
 
             // Must precede SetLanguageDictionary, which picks the dictionary from CurrentCulture.
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(PROScanner.Properties.Settings.Default.Culture);
