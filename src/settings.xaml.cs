@@ -73,29 +73,29 @@ namespace PROScanner
             }
 
             //Change Theme - Dark / Light
-            string str = PROScanner.Properties.Settings.Default.Theme;
+            string savedTheme = PROScanner.Properties.Settings.Default.Theme;
             // Saved themes end in BaseLight.xaml or BaseDark.xaml. Selecting an index fires
             // cboTheme_SelectionChanged and fills themeStr, so Save without touching the combo
             // writes the same theme back.
-            if (str.EndsWith("Light.xaml"))
+            if (savedTheme.EndsWith("Light.xaml"))
                 cboTheme.SelectedIndex = (int)eTheme.light;
-            else if (str.EndsWith("Dark.xaml"))
+            else if (savedTheme.EndsWith("Dark.xaml"))
                 cboTheme.SelectedIndex = (int)eTheme.dark;
 
             //Change Colors - Magenta, Red, Green, Blue, Purple, Orange
-            string str2 = PROScanner.Properties.Settings.Default.Colors;
+            string savedColors = PROScanner.Properties.Settings.Default.Colors;
             // Selecting an index fires cboColors_SelectionChanged and fills colorStr the same way.
-            if (str2.EndsWith("Magenta.xaml"))
+            if (savedColors.EndsWith("Magenta.xaml"))
                 cboColors.SelectedIndex = (int)eColor.magenta;
-            else if (str2.EndsWith("Red.xaml"))
+            else if (savedColors.EndsWith("Red.xaml"))
                 cboColors.SelectedIndex = (int)eColor.red;
-            else if (str2.EndsWith("Green.xaml"))
+            else if (savedColors.EndsWith("Green.xaml"))
                 cboColors.SelectedIndex = (int)eColor.green;
-            else if (str2.EndsWith("Blue.xaml"))
+            else if (savedColors.EndsWith("Blue.xaml"))
                 cboColors.SelectedIndex = (int)eColor.blue;
-            else if (str2.EndsWith("Purple.xaml"))
+            else if (savedColors.EndsWith("Purple.xaml"))
                 cboColors.SelectedIndex = (int)eColor.purple;
-            else if (str2.EndsWith("Orange.xaml"))
+            else if (savedColors.EndsWith("Orange.xaml"))
                 cboColors.SelectedIndex = (int)eColor.orange;
 
 
